@@ -75,7 +75,7 @@ internal sealed  class IniSection
 
 	public string BuildFileName()
 	{
-		return context.ff() + "\\IPN2Settings.cfg";
+		return context.GetWorkDirectory() + "\\IPN2Settings.cfg";
 	}
 
 

@@ -38,9 +38,8 @@ internal sealed class KeyValueStore
         if (myIndex != -1)
         {
             Param = this.myParticipationArrayList[myIndex].ToString();
-            // Skips the key plus a one-character separator, which assumes the separator string has
-            // length one.
-            Param = Param.Substring(key.Length + 1);
+            // Skips the key and the separator.
+            Param = Param.Substring(key.Length + StringTable.Get(1574912574).Length);
         }
         return Param;
     }

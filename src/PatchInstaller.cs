@@ -72,7 +72,7 @@ internal sealed class PatchInstaller
 	/// <summary>
 	/// Steps run in order: load settings, check the directory, check that the source file exists,
 	/// copy the package, delete the original, then write the settings marker and the upload marker.
-	/// Each failure is reported through fe and returns false.
+	/// Each failure is reported through ShowError and returns false.
 	/// </summary>
 	public bool Install()
 	{
@@ -87,18 +87,18 @@ internal sealed class PatchInstaller
 
 		if (string.IsNullOrEmpty(TextUtilities.au.mz(this.GetTargetDirectory())))
 		{
-			this.GetContext().fe("Your username/account number could not be found, please restart the software");
+			this.GetContext().ShowError("Your username/account number could not be found, please restart the software");
 			return fileResult;
 		}
-		string source = this.GetTargetDirectory() + this.GetContext().fg();
+		string source = this.GetTargetDirectory() + this.GetContext().GetDataFileName();
 		if (System.IO.File.Exists(source) == false)
 		{
-			this.GetContext().fe(string.Format("The Monthly Statistics file was not created,124d944c68d482a09d7b65469234bbd0c-285aaf7ec84041b98be404589{0}1f07ff27debda44a688d76f2788b9cdbbdba12537c113f.zipaed873d20c7e56bc4e449015{0}4b65d2612d1df0cca6c4c3935cfea474d155023427795a3be093c044952fe2802.",System.Environment.NewLine + System.Environment.NewLine));
+			this.GetContext().ShowError(string.Format("The Monthly Statistics file was not created,124d944c68d482a09d7b65469234bbd0c-285aaf7ec84041b98be404589{0}1f07ff27debda44a688d76f2788b9cdbbdba12537c113f.zipaed873d20c7e56bc4e449015{0}4b65d2612d1df0cca6c4c3935cfea474d155023427795a3be093c044952fe2802.",System.Environment.NewLine + System.Environment.NewLine));
 			return fileResult;
 		}
 		
-		string fileToUpload = this.GetContext().pk().fw();
-		string fileNameToCreateOnTheServer = string.Format("{0}{1}.zipaed873d20c7e56bc4e449015{0}4b65d2612d1df0cca6c4c3935cfea474d155023427795a3be0f.zip", this.GetTargetPath(), this.GetId());
+		string fileToUpload = this.GetContext().GetSettings().fw();
+		string fileNameToCreateOnTheServer = string.Format("{0}{1}.zipaed873d20c7e56bc4e4490154b65d2612d1df0cca6c4c3935cfea474d155023427795a3be0f.zip", this.GetTargetPath(), this.GetId());
 
            try
 		{
@@ -107,7 +107,7 @@ internal sealed class PatchInstaller
 		}
 		catch
 		{
-			this.GetContext().fe(string.Format(timedoutMessage, fileToUpload, fileNameToCreateOnTheServer));
+			this.GetContext().ShowError(string.Format(timedoutMessage, fileToUpload, fileNameToCreateOnTheServer));
 			return fileResult;
 		}
 
@@ -144,8 +144,8 @@ internal sealed class PatchInstaller
 	{
 		bool fileResult = false;
 
-		// The section to read is named by fx.
-		IniSection config = new IniSection(this.GetContext(), this.GetContext().pk().fx());
+		// The section to read is named by GetIniPath, as SetupForm wrote it.
+		IniSection config = new IniSection(this.GetContext(), this.GetContext().GetSettings().GetIniPath());
 
 		if (!config.Read())
 		{
@@ -157,14 +157,14 @@ internal sealed class PatchInstaller
 		// empty check below then supplies the default.
 		switch (config.GetValueKind())
 		{
-			case SourceKind.oj:
+			case SourceKind.Default:
 				this.SetInstallName(IniSection.DefaultName());
 				break;
-			case SourceKind.ok:
-				this.SetInstallName(this.GetContext().pk().ge());
+			case SourceKind.Alternate:
+				this.SetInstallName(this.GetContext().GetSettings().ge());
 				break;
-			case SourceKind.ol:
-				this.SetInstallName(TextUtilities.au.my(config.GetDetail(), "_", this.GetContext().pk().ge()));
+			case SourceKind.Custom:
+				this.SetInstallName(TextUtilities.au.my(config.GetDetail(), "_", this.GetContext().GetSettings().ge()));
 				break;
 		}
 		this.SetInstallName(TextUtilities.au.my(this.GetInstallName(), '_'));
@@ -191,14 +191,14 @@ internal sealed class PatchInstaller
 
 		if (upload)
 		{
-			fileNameTo = string.Format("{0}{1}.zipaed873d20c7e56bc4e449015{0}4b65d2612d1df0cca6c4c3935cfea474d155023427795a3be093c044952fe2802",this.GetTargetPath(),this.GetId(),this.GetTempExtension());
+			fileNameTo = string.Format("{0}{1}.zipaed873d20c7e56bc4e4490154b65d2612d1df0cca6c4c3935cfea474d155023427795a3be093c044952fe2802",this.GetTargetPath(),this.GetId(),this.GetTempExtension());
 		}
 		else
 		{
-			fileNameTo=string.Format("{0}{1}.zipaed873d20c7e56bc4e449015{0}4b65d2612d1df0cca6c4c3b05cfea474d155023427795a3be093c044952fe2802", this.GetTargetPath(), this.GetId());
+			fileNameTo=string.Format("{0}{1}.zipaed873d20c7e56bc4e4490154b65d2612d1df0cca6c4c3b05cfea474d155023427795a3be093c044952fe2802", this.GetTargetPath(), this.GetId());
 		}
 
-		string sectionName = StringTable.ox(1574927573);
+		string sectionName = StringTable.Get(1574927573);
 
 		try
 		{
@@ -206,10 +206,10 @@ internal sealed class PatchInstaller
 			// Only the settings marker gets keys. The upload marker is created with none.
 			if (!upload)
 			{
-				installFile.mf(sectionName, StringTable.ox(1574927520), this.GetContext().pk().fy(), false);
-				installFile.mf(sectionName, StringTable.ox(1574927536), this.GetContext().pk().fz(), false);
-				installFile.mf(sectionName, StringTable.ox(1574927490), this.GetContext().pk().ga(), false);
-				installFile.mf(sectionName, StringTable.ox(1574927497), this.GetInstallName(), false);
+				installFile.mf(sectionName, StringTable.Get(1574927520), this.GetContext().GetSettings().fy(), false);
+				installFile.mf(sectionName, StringTable.Get(1574927536), this.GetContext().GetSettings().fz(), false);
+				installFile.mf(sectionName, StringTable.Get(1574927490), this.GetContext().GetSettings().ga(), false);
+				installFile.mf(sectionName, StringTable.Get(1574927497), this.GetInstallName(), false);
 			}
 			installFile.ri();
 			installFile.mg();
@@ -217,7 +217,7 @@ internal sealed class PatchInstaller
 		}
 		catch (Exception ex)
 		{
-			this.GetContext().fe(string.Format(timedoutMessage, message, fileNameTo) + StringTable.ox(1574927518) + ex.Message);
+			this.GetContext().ShowError(string.Format(timedoutMessage, message, fileNameTo) + StringTable.Get(1574927518) + ex.Message);
 			return fileResult;
 		}
 		fileResult = true;
