@@ -102,13 +102,13 @@ internal sealed class ZipPackage
 			}
 			else
 			{
-				// Builds an anchored filter such as "^a.txt$|^b.txt$". Names go in unescaped, so
-				// regex characters in them keep their regex meaning.
+				// Builds an anchored filter of the escaped full paths, such as "^C:\\data\\a\.txt$|...",
+				// since FastZip matches it against each file's full path.
 				if (filterBuilder.Length > 0)
 				{
 					filterBuilder.Append('|');
 				}
-				filterBuilder.Append("^" + file + "$");
+				filterBuilder.Append("^" + System.Text.RegularExpressions.Regex.Escape(path) + "$");
 			}
 		}
 
