@@ -217,7 +217,7 @@ internal sealed class PatchInstaller
 		}
 		catch (Exception ex)
 		{
-			this.GetContext().ShowError(string.Format(timedoutMessage, message, fileNameTo) + StringTable.Get(1574927518) + ex.Message);
+			this.GetContext().ShowError(string.Format(message, fileNameTo) + StringTable.Get(1574927518) + ex.Message);
 			return fileResult;
 		}
 		fileResult = true;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 // セットアップ画面クラス
 internal sealed class SetupForm : Form
 {
+    private const uint SPI_GETFOREGROUNDLOCKTIMEOUT = 0x2000;
     private const uint SPI_SETFOREGROUNDLOCKTIMEOUT = 0x2001;
     private const uint SPIF_UPDATEINIFILE_SENDCHANGE = 3;
     private const int SW_SHOWNORMAL = 1;
@@ -41,6 +42,9 @@ internal sealed class SetupForm : Form
 
     [DllImport("user32.dll", EntryPoint = "SystemParametersInfo")]
     public static extern bool SystemParametersInfo(uint action, uint param, uint value, uint winIni);
+
+    [DllImport("user32.dll", EntryPoint = "SystemParametersInfo")]
+    private static extern bool SystemParametersInfo(uint action, uint param, ref uint value, uint winIni);
 
     [DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
     public static extern bool SetForegroundWindow(IntPtr hWnd);
@@ -101,11 +105,13 @@ internal sealed class SetupForm : Form
             if (this.WindowState == FormWindowState.Minimized)
             {
                 // Zeroing the foreground lock timeout lets SetForegroundWindow take focus from
-                // another process, and the value is put back right after.
+                // another process, and the user's value is put back right after.
+                uint lockTimeout = 0u;
+                SystemParametersInfo(SPI_GETFOREGROUNDLOCKTIMEOUT, 0u, ref lockTimeout, 0u);
                 SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 0u, 0u, SPIF_UPDATEINIFILE_SENDCHANGE);
                 ShowWindowAsync(this.Handle, SW_SHOWNORMAL);
                 SetForegroundWindow(this.Handle);
-                SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, 200000u, 200000u, SPIF_UPDATEINIFILE_SENDCHANGE);
+                SystemParametersInfo(SPI_SETFOREGROUNDLOCKTIMEOUT, lockTimeout, lockTimeout, SPIF_UPDATEINIFILE_SENDCHANGE);
             }
             // Turning TopMost on and off raises the window above others without leaving it pinned
             // on top.
@@ -412,6 +418,7 @@ internal sealed class SetupForm : Form
         {
             this.folderTextBox.Text = dialog.SelectedPath;
         }
+        dialog.Dispose();
     }
 
     private void checkToolStripButton_Click(object sender, EventArgs e)

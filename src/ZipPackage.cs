@@ -156,6 +156,7 @@ internal sealed class ZipPackage
 	public bool ExtractArchive()
 	{
 		bool fileResult = false;
+		cancelled = false;
 
 		FastZipEvents events = new FastZipEvents();
 

@@ -48,7 +48,7 @@ public class ZipPackageTests
     }
 
     [Fact]
-    public void AWrongPasswordFails()
+    public void AWrongPasswordFailsAndTheRightOneThenWorks()
     {
         using (TestSetup setup = new TestSetup())
         {
@@ -57,6 +57,8 @@ public class ZipPackageTests
             unzip.SetPassword("wrong");
             Assert.False(unzip.ExtractArchive());
             Assert.False(string.IsNullOrEmpty(unzip.GetErrorMessage()));
+            unzip.SetPassword("secret");
+            Assert.True(unzip.ExtractArchive());
         }
     }
 }
