@@ -77,7 +77,7 @@ internal sealed class IniFile
     /// <summary>
     /// Reads a value; a missing key gives the default.
     /// </summary>
-    public string mf(string section, string key, string defaultValue)
+    public string GetValue(string section, string key, string defaultValue)
     {
         KeyValueStore store;
         if (!this.sections.TryGetValue(section, out store) || store.FindIndex(key) == -1)
@@ -90,10 +90,10 @@ internal sealed class IniFile
     /// <summary>
     /// Reads a number; a missing or non-numeric value gives the default.
     /// </summary>
-    public int mf(string section, string key, int defaultValue)
+    public int GetValue(string section, string key, int defaultValue)
     {
         int value;
-        if (!int.TryParse(this.mf(section, key, string.Empty), out value))
+        if (!int.TryParse(this.GetValue(section, key, string.Empty), out value))
         {
             value = defaultValue;
         }
@@ -103,24 +103,24 @@ internal sealed class IniFile
     /// <summary>
     /// Sets a value, and writes the file at once when save is set.
     /// </summary>
-    public void mf(string section, string key, string value, bool save)
+    public void SetValue(string section, string key, string value, bool save)
     {
         this.GetSection(section).SetValue(key, value);
         if (save)
         {
-            this.ri();
+            this.Save();
         }
     }
 
-    public void mf(string section, string key, int value, bool save)
+    public void SetValue(string section, string key, int value, bool save)
     {
-        this.mf(section, key, value.ToString(), save);
+        this.SetValue(section, key, value.ToString(), save);
     }
 
     /// <summary>
     /// Writes the file, an empty one when it has no sections.
     /// </summary>
-    public void ri()
+    public void Save()
     {
         StringBuilder text = new StringBuilder();
         foreach (string section in this.sectionNames)
@@ -134,7 +134,7 @@ internal sealed class IniFile
     /// <summary>
     /// Lets the file's contents go.
     /// </summary>
-    public void mg()
+    public void Close()
     {
         this.sections.Clear();
         this.sectionNames.Clear();

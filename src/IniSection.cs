@@ -87,11 +87,11 @@ internal sealed  class IniSection
 	{
 		IniFile configFile = new IniFile(this.BuildFileName(), true);
 		
-		this.SetValue(configFile.mf(string.Format("Section_{0}", this.GetSectionName()), "UserName", string.Empty));
-		this.SetValueKind((SourceKind)configFile.mf(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", 1));
-		SetDetail(configFile.mf(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", string.Empty));
+		this.SetValue(configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "UserName", string.Empty));
+		this.SetValueKind((SourceKind)configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", 1));
+		SetDetail(configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", string.Empty));
 		
-		configFile.mg();
+		configFile.Close();
 		configFile = null;
 
 		return true;
@@ -105,13 +105,13 @@ internal sealed  class IniSection
 	{
 		IniFile configFile = new IniFile(this.BuildFileName(), true);
 		
-		configFile.mf(string.Format("Section_{0}", this.GetSectionName()), "UserName", (string)GetValue(), false);
-		configFile.mf(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", (int)GetValueKind(), false);
-		configFile.mf(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", (string)GetDetail(), false);
+		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "UserName", (string)GetValue(), false);
+		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", (int)GetValueKind(), false);
+		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", (string)GetDetail(), false);
            
-		// ri is called before mg when writing, while Read calls only mg.
-		configFile.ri();
-		configFile.mg();
+		// Save is called before Close when writing, while Read calls only Close.
+		configFile.Save();
+		configFile.Close();
 		configFile = null;
 
 		return true;

@@ -206,13 +206,13 @@ internal sealed class PatchInstaller
 			// Only the settings marker gets keys. The upload marker is created with none.
 			if (!upload)
 			{
-				installFile.mf(sectionName, StringTable.Get(1574927520), this.GetContext().GetSettings().fy(), false);
-				installFile.mf(sectionName, StringTable.Get(1574927536), this.GetContext().GetSettings().fz(), false);
-				installFile.mf(sectionName, StringTable.Get(1574927490), this.GetContext().GetSettings().ga(), false);
-				installFile.mf(sectionName, StringTable.Get(1574927497), this.GetInstallName(), false);
+				installFile.SetValue(sectionName, StringTable.Get(1574927520), this.GetContext().GetSettings().fy(), false);
+				installFile.SetValue(sectionName, StringTable.Get(1574927536), this.GetContext().GetSettings().fz(), false);
+				installFile.SetValue(sectionName, StringTable.Get(1574927490), this.GetContext().GetSettings().ga(), false);
+				installFile.SetValue(sectionName, StringTable.Get(1574927497), this.GetInstallName(), false);
 			}
-			installFile.ri();
-			installFile.mg();
+			installFile.Save();
+			installFile.Close();
 			installFile = null;
 		}
 		catch (Exception ex)

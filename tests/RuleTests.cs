@@ -11,20 +11,20 @@ public class RuleTests
         {
             string path = Path.Combine(setup.Root, "test.cfg");
             IniFile file = new IniFile(path, true);
-            file.mf("One", "Key", "first", false);
-            file.mf("Two", "Key", "second", false);
-            file.mf("Two", "Number", 42, true);
-            file.mf("Two", "Text", "x1", true);
+            file.SetValue("One", "Key", "first", false);
+            file.SetValue("Two", "Key", "second", false);
+            file.SetValue("Two", "Number", 42, true);
+            file.SetValue("Two", "Text", "x1", true);
             file = new IniFile(path, true);
-            Assert.Equal("first", file.mf("One", "Key", "none"));
-            Assert.Equal("second", file.mf("Two", "Key", "none"));
-            Assert.Equal(42, file.mf("Two", "Number", 7));
-            Assert.Equal(7, file.mf("Two", "Text", 7));
-            Assert.Equal("none", file.mf("One", "Number", "none"));
-            Assert.Equal("none", file.mf("Three", "Key", "none"));
+            Assert.Equal("first", file.GetValue("One", "Key", "none"));
+            Assert.Equal("second", file.GetValue("Two", "Key", "none"));
+            Assert.Equal(42, file.GetValue("Two", "Number", 7));
+            Assert.Equal(7, file.GetValue("Two", "Text", 7));
+            Assert.Equal("none", file.GetValue("One", "Number", "none"));
+            Assert.Equal("none", file.GetValue("Three", "Key", "none"));
 
             string empty = Path.Combine(setup.Root, "empty.cfg");
-            new IniFile(empty, true).ri();
+            new IniFile(empty, true).Save();
             Assert.Equal(string.Empty, File.ReadAllText(empty));
         }
     }

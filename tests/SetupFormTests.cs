@@ -151,10 +151,10 @@ public class SetupFormTests
             Assert.Single(files, f => new FileInfo(f).Length == 0);
             IniFile marker = new IniFile(files.Single(f => !f.EndsWith(".zip") && new FileInfo(f).Length > 0), true);
             string section = StringTable.Get(1574927573);
-            Assert.Equal("My Text_Altmm6Scheduler", marker.mf(section, StringTable.Get(1574927497), string.Empty));
-            Assert.Equal("fy-value", marker.mf(section, StringTable.Get(1574927520), string.Empty));
-            Assert.Equal("fz-value", marker.mf(section, StringTable.Get(1574927536), string.Empty));
-            Assert.Equal("ga-value", marker.mf(section, StringTable.Get(1574927490), string.Empty));
+            Assert.Equal("My Text_Altmm6Scheduler", marker.GetValue(section, StringTable.Get(1574927497), string.Empty));
+            Assert.Equal("fy-value", marker.GetValue(section, StringTable.Get(1574927520), string.Empty));
+            Assert.Equal("fz-value", marker.GetValue(section, StringTable.Get(1574927536), string.Empty));
+            Assert.Equal("ga-value", marker.GetValue(section, StringTable.Get(1574927490), string.Empty));
         }
     }
 
