@@ -85,7 +85,7 @@ internal sealed class PatchInstaller
 			return fileResult;
 		}
 
-		if (string.IsNullOrEmpty(TextUtilities.au.mz(this.GetTargetDirectory())))
+		if (string.IsNullOrEmpty(TextUtilities.PlainText.TrimOrEmpty(this.GetTargetDirectory())))
 		{
 			this.GetContext().ShowError("Your username/account number could not be found, please restart the software");
 			return fileResult;
@@ -164,10 +164,10 @@ internal sealed class PatchInstaller
 				this.SetInstallName(this.GetContext().GetSettings().ge());
 				break;
 			case SourceKind.Custom:
-				this.SetInstallName(TextUtilities.au.my(config.GetDetail(), "_", this.GetContext().GetSettings().ge()));
+				this.SetInstallName(TextUtilities.PlainText.Join(config.GetDetail(), "_", this.GetContext().GetSettings().ge()));
 				break;
 		}
-		this.SetInstallName(TextUtilities.au.my(this.GetInstallName(), '_'));
+		this.SetInstallName(TextUtilities.PlainText.ReplaceInvalidFileNameChars(this.GetInstallName(), '_'));
 		this.SetInstallName(this.GetInstallName().Trim());
 
 		// After cleaning and trimming, an empty name falls back to DefaultName. The suffix is

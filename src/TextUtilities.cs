@@ -17,12 +17,12 @@ internal static class TextUtilities
         }
     }
 
-    internal static class au
+    internal static class PlainText
     {
         /// <summary>
         /// The text trimmed, or an empty string for null.
         /// </summary>
-        public static string mz(string text)
+        public static string TrimOrEmpty(string text)
         {
             return (text ?? string.Empty).Trim();
         }
@@ -30,7 +30,7 @@ internal static class TextUtilities
         /// <summary>
         /// The two texts joined by the separator.
         /// </summary>
-        public static string my(string text, string separator, string other)
+        public static string Join(string text, string separator, string other)
         {
             return text + separator + other;
         }
@@ -39,7 +39,7 @@ internal static class TextUtilities
         /// The text with each character that a file name cannot hold replaced, or an empty string
         /// for null.
         /// </summary>
-        public static string my(string text, char replacement)
+        public static string ReplaceInvalidFileNameChars(string text, char replacement)
         {
             string result = text ?? string.Empty;
             foreach (char invalid in Path.GetInvalidFileNameChars())
