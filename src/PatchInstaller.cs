@@ -97,7 +97,7 @@ internal sealed class PatchInstaller
 			return fileResult;
 		}
 		
-		string fileToUpload = this.GetContext().GetSettings().fw();
+		string fileToUpload = this.GetContext().GetSettings().GetPackageFile();
 		string fileNameToCreateOnTheServer = string.Format("{0}{1}.zipaed873d20c7e56bc4e4490154b65d2612d1df0cca6c4c3935cfea474d155023427795a3be0f.zip", this.GetTargetPath(), this.GetId());
 
            try
@@ -161,10 +161,10 @@ internal sealed class PatchInstaller
 				this.SetInstallName(IniSection.DefaultName());
 				break;
 			case SourceKind.Alternate:
-				this.SetInstallName(this.GetContext().GetSettings().ge());
+				this.SetInstallName(this.GetContext().GetSettings().GetAlternateName());
 				break;
 			case SourceKind.Custom:
-				this.SetInstallName(TextUtilities.PlainText.Join(config.GetDetail(), "_", this.GetContext().GetSettings().ge()));
+				this.SetInstallName(TextUtilities.PlainText.Join(config.GetDetail(), "_", this.GetContext().GetSettings().GetAlternateName()));
 				break;
 		}
 		this.SetInstallName(TextUtilities.PlainText.ReplaceInvalidFileNameChars(this.GetInstallName(), '_'));

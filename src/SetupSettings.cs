@@ -42,7 +42,7 @@ internal sealed class SetupSettings
         return this.GetSetting("SetupArguments");
     }
 
-    public string fw()
+    public string GetPackageFile()
     {
         return this.GetSetting("fw");
     }
@@ -62,7 +62,7 @@ internal sealed class SetupSettings
         return this.GetSetting("ga");
     }
 
-    public string ge()
+    public string GetAlternateName()
     {
         return this.GetSetting("ge");
     }
