@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 [System.Diagnostics.DebuggerNonUserCode]
 [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-internal sealed class Resources2
+internal sealed class Resources
 {
     private static System.Resources.ResourceManager resourceManager;
     private static System.Globalization.CultureInfo resourceCulture;
@@ -12,10 +12,9 @@ internal sealed class Resources2
     /// </summary>
     internal static System.Resources.ResourceManager GetResourceManager()
     {
-        if ((object.ReferenceEquals(resourceManager, null) == true))
+        if (object.ReferenceEquals(resourceManager, null))
         {
-            System.Resources.ResourceManager temp = new System.Resources.ResourceManager("MoneyMail.Resources", typeof(Resources2).Assembly);
-            resourceManager = temp;
+            resourceManager = new System.Resources.ResourceManager("MoneyMail.Resources", typeof(Resources).Assembly);
         }
         return resourceManager;
     }
