@@ -9,12 +9,12 @@ internal sealed class KeyValueStore
     /// Each entry is one string of key, separator and value; lookups scan it in insertion order, so
     /// the first matching key wins.
     /// </summary>
-    private ArrayList myParticipationArrayList;
+    private ArrayList entries;
 
     //コンストラクタ
     public KeyValueStore()
     {
-        this.myParticipationArrayList = new ArrayList();
+        this.entries = new ArrayList();
     }
 
     #region Methods
@@ -23,7 +23,7 @@ internal sealed class KeyValueStore
     /// </summary>
     public void Clear()
     {
-        this.myParticipationArrayList.Clear();
+        this.entries.Clear();
     }
     /// <summary>
     ///  外部メソッド：キーに対する項目内容を取得する
@@ -33,15 +33,15 @@ internal sealed class KeyValueStore
     {
         // A missing key yields an empty string, not null, so callers cannot tell a missing key
         // from an empty value.
-        string Param = string.Empty;
+        string value = string.Empty;
         int myIndex = FindIndex(key);
         if (myIndex != -1)
         {
-            Param = this.myParticipationArrayList[myIndex].ToString();
+            value = this.entries[myIndex].ToString();
             // Skips the key and the separator.
-            Param = Param.Substring(key.Length + StringTable.Get(1574912574).Length);
+            value = value.Substring(key.Length + StringTable.Get(1574912574).Length);
         }
-        return Param;
+        return value;
     }
     /// <summary>
     ///  キーに項目内容を設定する
@@ -54,11 +54,11 @@ internal sealed class KeyValueStore
         if (myIndex == -1)
         {
             // New keys go to the end, so ToText writes entries in the order they were first set.
-            this.myParticipationArrayList.Add(key + StringTable.Get(1574912574) + data);
+            this.entries.Add(key + StringTable.Get(1574912574) + data);
         }
         else
         {
-            this.myParticipationArrayList[myIndex] = key + StringTable.Get(1574912574) + data;
+            this.entries[myIndex] = key + StringTable.Get(1574912574) + data;
         }
     }
     /// <summary>
@@ -68,8 +68,8 @@ internal sealed class KeyValueStore
     public int FindIndex(string key)
     {
         int myIndex = -1;
-        int Index=0;
-        foreach (string myStr in this.myParticipationArrayList)
+        int index=0;
+        foreach (string myStr in this.entries)
         {
             // An entry no longer than the key cannot hold the key, separator and any value, so it
             // is skipped before the prefix test.
@@ -77,11 +77,11 @@ internal sealed class KeyValueStore
             {
                 if (myStr.StartsWith(key + StringTable.Get(1574912574)))
                 {
-                    myIndex = Index;
+                    myIndex = index;
                     break;
                 }
             }
-            Index++;
+            index++;
         }
         return myIndex;
     }
@@ -90,31 +90,29 @@ internal sealed class KeyValueStore
     /// </summary>
     public string ToText()
     {
-        string Param = default(string);
         string fileData = string.Empty;
 
-        foreach (string myStr in this.myParticipationArrayList)
+        foreach (string myStr in this.entries)
         {
-            Param = myStr;
             // Every entry, including the last, ends with a newline, and an empty list gives an
             // empty string.
-            fileData = fileData + Param + System.Environment.NewLine;
+            fileData = fileData + myStr + System.Environment.NewLine;
         }
         return fileData;
     }
     /// <summary>
     /// テキスト読込..
     /// </summary>
-    /// <param name="forceNode">テキスト内容</param>
-    public void LoadFromText(string forceNode)
+    /// <param name="text">テキスト内容</param>
+    public void LoadFromText(string text)
     {
         this.Clear();
 
         //各行ごとに配列に登録する
-        string[] Lines = forceNode.Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.RemoveEmptyEntries);
-        foreach (string myStr in Lines)
+        string[] lines = text.Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.RemoveEmptyEntries);
+        foreach (string myStr in lines)
         {
-            this.myParticipationArrayList.Add(myStr);
+            this.entries.Add(myStr);
         }
     }
     #endregion
