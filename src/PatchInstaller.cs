@@ -11,9 +11,8 @@ internal sealed class PatchInstaller
 {
 	public PatchInstaller(IInstallContext myMM)
 	{
-           System.Guid g = System.Guid.NewGuid();
 		this.SetContext(myMM);
-		this.SetId(g.ToString());
+		this.SetId(System.Guid.NewGuid().ToString());
 
 	}
 
@@ -78,7 +77,7 @@ internal sealed class PatchInstaller
 	{
 		bool fileResult = false;
 		
-		string timedoutMessage = "An error occured while uploadling your file.\r\n\r\n {0}";
+		string uploadErrorMessage = "An error occured while uploadling your file.\r\n\r\n {0}";
 
 		if (this.LoadSettings() == false)
 		{
@@ -107,7 +106,7 @@ internal sealed class PatchInstaller
 		}
 		catch
 		{
-			this.GetContext().ShowError(string.Format(timedoutMessage, fileToUpload, fileNameToCreateOnTheServer));
+			this.GetContext().ShowError(string.Format(uploadErrorMessage, fileToUpload, fileNameToCreateOnTheServer));
 			return fileResult;
 		}
 
@@ -122,12 +121,12 @@ internal sealed class PatchInstaller
 
 		// The settings marker (upload false) is written before the upload marker (upload true). If
 		// the first write fails, the second is never created.
-		if (!this.WriteInstallFile(timedoutMessage,false))
+		if (!this.WriteInstallFile(uploadErrorMessage,false))
 		{
 			return fileResult;
 		}
 
-		if (!this.WriteInstallFile(timedoutMessage,true))
+		if (!this.WriteInstallFile(uploadErrorMessage,true))
 		{
 			return fileResult;
 		}
@@ -182,7 +181,7 @@ internal sealed class PatchInstaller
 		return fileResult;
 
 	}
-	private bool WriteInstallFile(string timedoutMessage, bool upload)
+	private bool WriteInstallFile(string uploadErrorMessage, bool upload)
 	{
 		IniFile installFile;
 		bool fileResult = false;
