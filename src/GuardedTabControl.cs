@@ -99,7 +99,7 @@ public sealed class GuardedTabControl : System.Windows.Forms.TabControl
 
     protected override void Dispose(bool disposing)
     {
-        if (disposing && this != null)
+        if (disposing)
         {
             this.Selecting -= new TabControlCancelEventHandler(this.OnSelecting);
         }

@@ -105,9 +105,9 @@ internal sealed  class IniSection
 	{
 		IniFile configFile = new IniFile(this.BuildFileName(), true);
 		
-		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "UserName", (string)GetValue(), false);
+		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "UserName", GetValue(), false);
 		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", (int)GetValueKind(), false);
-		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", (string)GetDetail(), false);
+		configFile.SetValue(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", GetDetail(), false);
            
 		// Save is called before Close when writing, while Read calls only Close.
 		configFile.Save();

@@ -207,8 +207,7 @@ internal sealed class ZipPackage
 		}
 		try
 		{ 
-			string p = path;
-			File.Delete(p);
+			File.Delete(path);
 			fileResult = true;
 		}
 		catch { } //Don't throw any exceptions
