@@ -81,14 +81,14 @@ internal sealed  class IniSection
 
 	/// <summary>
 	/// Loads three keys from the section "Section_" plus the encoded name. Missing keys fall back
-	/// to an empty string, or to 1 for the kind. Always returns true.
+	/// to an empty string, or to Default for the kind. Always returns true.
 	/// </summary>
 	public bool Read()
 	{
 		IniFile configFile = new IniFile(this.BuildFileName(), true);
 		
 		this.SetValue(configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "UserName", string.Empty));
-		this.SetValueKind((SourceKind)configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", 1));
+		this.SetValueKind((SourceKind)configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "TypeOfNameOnMailItem", (int)SourceKind.Default));
 		SetDetail(configFile.GetValue(string.Format("Section_{0}", this.GetSectionName()), "NameOnMailItem", string.Empty));
 		
 		configFile.Close();
