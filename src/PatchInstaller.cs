@@ -121,12 +121,12 @@ internal sealed class PatchInstaller
 
 		// The settings marker (upload false) is written before the upload marker (upload true). If
 		// the first write fails, the second is never created.
-		if (!this.WriteInstallFile(uploadErrorMessage,false))
+		if (!this.WriteInstallFile(false))
 		{
 			return fileResult;
 		}
 
-		if (!this.WriteInstallFile(uploadErrorMessage,true))
+		if (!this.WriteInstallFile(true))
 		{
 			return fileResult;
 		}
@@ -181,7 +181,7 @@ internal sealed class PatchInstaller
 		return fileResult;
 
 	}
-	private bool WriteInstallFile(string uploadErrorMessage, bool upload)
+	private bool WriteInstallFile(bool upload)
 	{
 		IniFile installFile;
 		bool fileResult = false;
